@@ -45,6 +45,8 @@ public class GameControler : MonoBehaviour
 
     public static void CincoPuntos()
     {
+        int numero = int.Parse(Puntuacion.text) + 5;
+        Puntuacion.text = "" + numero;
     }
 
     public static void Restart()

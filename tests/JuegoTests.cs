@@ -178,7 +178,8 @@ public class JuegoTests
         string[] camino = "0 8 9 10 2 11 12 13 14 15 16 17 3 18 19 20 21 22 4 23 24 25".Split(' ').Append("").ToArray();
         Assert.Equal(camino, cambios.Select(c => c.Item2));
         Assert.Equal(3, Sonidos("beep"));
-        Assert.Equal("3", Puntos());
+        // Three catches and five for the finished run.
+        Assert.Equal("8", Puntos());
     }
 
     [Fact]
