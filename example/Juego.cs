@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class Juego
 {
-    public const string Escena = "Juego";
+    const string Escena = "Juego";
 
     /// <summary>Registers the scene and loads it, ready for its first frame.</summary>
     public static void Cargar()

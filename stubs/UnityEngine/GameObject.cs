@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         /// <summary>
         /// Clones the object with its children, components and their public fields into the scene;
-        /// references inside the clonee point at the clonee, arrays are copied. Awake runs at once.
+        /// references inside the clone point at the clone, arrays are copied. Awake runs at once.
         /// </summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
