@@ -29,8 +29,7 @@ public class Fire : MonoBehaviour
         pedo4.SetActive(false);
         //espera 1.5 y arrancar coroutina
         yield return new WaitForSeconds(1.5f);
-        // Each step starts the next as a fresh coroutine, so one chain runs at a time; calling
-        // Start's coroutine again would run a second overlapping cycle.
+        // Each step starts the next as a fresh coroutine, so one chain runs at a time.
         StartCoroutine(fuego1());
     }
 

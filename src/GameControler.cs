@@ -11,8 +11,7 @@ public class GameControler : MonoBehaviour
 
 
     /// <summary>
-    /// These lookups need scene objects with exactly these names; a missing one leaves its static
-    /// null and the first call using it fails.
+    /// These lookups need scene objects with exactly these names; a missing one throws here.
     /// </summary>
     void Awake()
     {
