@@ -1,4 +1,4 @@
-// The start: runs the scene in real time, takes typed clicks and prints what is shown.
+// The host: runs the scene in real time, takes typed clicks and prints what is shown.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
